@@ -381,7 +381,7 @@ namespace daldenia
             {
                 return false;
             }
-            OleDbConnection dbconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strMdbFile + ";Jet OLEDB:Database Password=<DATABASE_PASSWORD>");
+            OleDbConnection dbconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strMdbFile + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD");
             intfield = 0;
             if (dbconn.State == ConnectionState.Closed)
             {

@@ -222,7 +222,7 @@ namespace daldenia
                 strMessageArrayTwo = strMessageArrayTwo.Substring(0, strMessageArrayTwo.Length - 1);
                 MessageBox.Show("该隶属函数模型中不存在下列指标: \n" + strMessageArrayTwo + "\n该隶属函数模型不能与当前层次分析模型配套使用！", "提示",
                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.comboBox4.SelectedIndex = -1;
+                this.comboBox3.SelectedIndex = -1;
                 return;
                 
             }
