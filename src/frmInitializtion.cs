@@ -36,13 +36,13 @@ namespace daldenia
             string queryString="";
             string queryCode = null;
             //面临的一个问题就是初始化的时候无法进行查询判断，不存在这张表，解决办法首先copy一份基础数据字典表
-            string sourcceDBMDB = Path.Combine(Application.StartupPath, "DataDictionary.mdb");
-            if (!System.IO.File.Exists(sourcceDBMDB))
+            string sourceDBMDB = Path.Combine(Application.StartupPath, "DataDictionary.mdb");
+            if (!System.IO.File.Exists(sourceDBMDB))
             {
-                PublicClass.CopyEmbeddedFile("daldenia.Resources.DataDictionary.mdb", sourcceDBMDB);
+                PublicClass.CopyEmbeddedFile("daldenia.Resources.DataDictionary.mdb", sourceDBMDB);
             }
 
-            string sourceDBConnstr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sourcceDBMDB + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
+            string sourceDBConnstr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sourceDBMDB + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
 
             OleDbConnection sourceDBConn = new OleDbConnection(sourceDBConnstr);//源数据库连接
 
@@ -79,12 +79,12 @@ namespace daldenia
                     sourceDBConn.Open();
                 }
           
-                OleDbCommand mySchoolCommand = new OleDbCommand(queryString, sourceDBConn);
+                OleDbCommand myCommand = new OleDbCommand(queryString, sourceDBConn);
                 if (queryCode != null)
                 {
-                    mySchoolCommand.Parameters.AddWithValue("@code", queryCode);
+                    myCommand.Parameters.AddWithValue("@code", queryCode);
                 }
-                OleDbDataReader myReader = mySchoolCommand.ExecuteReader();
+                OleDbDataReader myReader = myCommand.ExecuteReader();
                 while (myReader.Read())
                 {
                     string areaCode = Convert.ToString(myReader["行政代码"]);
@@ -291,13 +291,13 @@ namespace daldenia
                     {
                         //已经存在
                         //找到当前节点
-                        XElement aNote = doc.Element("configuration").Element("productivity").Element("recordation").Descendants("record").Where(Xe => (string)Xe.Attribute("name") == this.comboBox4.Text).FirstOrDefault();
+                        XElement aNode = doc.Element("configuration").Element("productivity").Element("recordation").Descendants("record").Where(Xe => (string)Xe.Attribute("name") == this.comboBox4.Text).FirstOrDefault();
 
-                        for (int i = 0; i < aNote.Elements("group").Count<XElement>(); i++)
+                        for (int i = 0; i < aNode.Elements("group").Count<XElement>(); i++)
                         {
                             ListViewItem listViewItem = new ListViewItem();
-                            listViewItem.Text = aNote.Elements("group").ElementAt<XElement>(i).Attribute("name").Value;
-                            listViewItem.SubItems.Add(aNote.Elements("group").ElementAt<XElement>(i).Attribute("minval").Value);
+                            listViewItem.Text = aNode.Elements("group").ElementAt<XElement>(i).Attribute("name").Value;
+                            listViewItem.SubItems.Add(aNode.Elements("group").ElementAt<XElement>(i).Attribute("minval").Value);
                             this.listView1.Items.Add(listViewItem);
 
                         }
@@ -438,9 +438,9 @@ namespace daldenia
                         }
 
                         this.comboBox3.Items.Clear();
-                        IEnumerable<string> suilist = PublicClass.customGetFiles(Path.Combine(this.strWorkspacePath, @"Model\SUJ"), "*.suj", SearchOption.TopDirectoryOnly);
+                        IEnumerable<string> sujlist = PublicClass.customGetFiles(Path.Combine(this.strWorkspacePath, @"Model\SUJ"), "*.suj", SearchOption.TopDirectoryOnly);
 
-                        foreach (string fileName in suilist)
+                        foreach (string fileName in sujlist)
                         {
                             this.comboBox3.Items.Add(Path.GetFileName(fileName));
                         }
@@ -468,12 +468,12 @@ namespace daldenia
 
                             if (doc.Element("configuration") != null && doc.Element("configuration").Element("productivity") != null && doc.Element("configuration").Element("productivity").Element("recordation") != null)
                             {
-                                XElement aNote = doc.Element("configuration").Element("productivity").Element("recordation");
-                                if (aNote != null)
+                                XElement aNode = doc.Element("configuration").Element("productivity").Element("recordation");
+                                if (aNode != null)
                                 {
-                                    for (int i = 0; i < (aNote.Elements("record").Count<XElement>()); i++)
+                                    for (int i = 0; i < (aNode.Elements("record").Count<XElement>()); i++)
                                     {
-                                        this.comboBox4.Items.Add(aNote.Elements("record").ElementAt<XElement>(i).Attribute("name").Value);
+                                        this.comboBox4.Items.Add(aNode.Elements("record").ElementAt<XElement>(i).Attribute("name").Value);
                                     }
                                 }
 
@@ -517,9 +517,9 @@ namespace daldenia
                         this.comboBox4.DropDownStyle = ComboBoxStyle.DropDown;
 
                         //获取初始化数据
-                        string tt = Path.Combine(Application.StartupPath, "FarmLandAdd" + this.strCurrentCode + ".mdb");
+                        string strMdbFile = Path.Combine(Application.StartupPath, "FarmLandAdd" + this.strCurrentCode + ".mdb");
                         //表示连接
-                        string connstr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + tt + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
+                        string connstr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strMdbFile + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
                         OleDbConnection conn = new OleDbConnection(connstr);
                         if (conn.State == ConnectionState.Closed)
                         {
@@ -727,14 +727,14 @@ namespace daldenia
 
             //插入数据
 
-            string tt = Path.Combine(Application.StartupPath, "FarmLandAdd" + this.strCurrentCode + ".mdb");
-            if (!System.IO.File.Exists(tt))
+            string strMdbFile = Path.Combine(Application.StartupPath, "FarmLandAdd" + this.strCurrentCode + ".mdb");
+            if (!System.IO.File.Exists(strMdbFile))
             {
-                PublicClass.CopyEmbeddedFile("daldenia.Resources.FarmLandAdd.mdb", tt);
+                PublicClass.CopyEmbeddedFile("daldenia.Resources.FarmLandAdd.mdb", strMdbFile);
             }
 
             //表示连接
-            string connstr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + tt + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
+            string connstr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strMdbFile + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
 
             OleDbConnection conn = new OleDbConnection(connstr);
 
@@ -793,11 +793,11 @@ namespace daldenia
             cmd.ExecuteNonQuery();
             cmd.ExecuteNonQuery();
 
-            string o = Path.Combine(this.strWorkspacePath, @"DataTable\OriginalDB.mdb");
-            string tableName = PublicClass.GetMaxYearTable(o);
+            string originalDB = Path.Combine(this.strWorkspacePath, @"DataTable\OriginalDB.mdb");
+            string tableName = PublicClass.GetMaxYearTable(originalDB);
             if (tableName.Length > 0)
             {
-                sql = "INSERT INTO [县级行政区划代码表]([县内行政码],[行政单位名]) SELECT [县内行政码],[行政单位名]  FROM [" + tableName + "] IN \"" + o + "\"";
+                sql = "INSERT INTO [县级行政区划代码表]([县内行政码],[行政单位名]) SELECT [县内行政码],[行政单位名]  FROM [" + tableName + "] IN \"" + originalDB + "\"";
                 cmd = new OleDbCommand(sql, conn);
                 cmd.ExecuteNonQuery();
             }
@@ -901,8 +901,8 @@ namespace daldenia
 
         private void numericUpDown1_ValueChanged(object sender, EventArgs e)
         {
-            ListViewItem ff = this.listView1.SelectedItems[0];
-            ff.SubItems[1].Text = string.Format("{0:F4}", this.numericUpDown1.Value);
+            ListViewItem lvItem = this.listView1.SelectedItems[0];
+            lvItem.SubItems[1].Text = string.Format("{0:F4}", this.numericUpDown1.Value);
         }
 
       
