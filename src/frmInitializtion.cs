@@ -165,20 +165,20 @@ namespace daldenia
 
             string strMessageArrayOne = "";
 
-            for (i = 0; i < (doc2.Element("ModelSUJ").Elements("评价指标").Count<XElement>()); i++)
+            for (i = 0; i < (doc2.Element("ModelSUJ").Elements("评价指标").Count()); i++)
             {
-                SujoutName = doc2.Element("ModelSUJ").Elements("评价指标").ElementAt<XElement>(i).Attribute("name").Value.ToLower().Trim();
+                SujoutName = doc2.Element("ModelSUJ").Elements("评价指标").ElementAt(i).Attribute("name").Value.ToLower().Trim();
 
-                for (k = 0; k < (doc.Element("ModelAHP").Elements("指标权重").Count<XElement>()); k++)
+                for (k = 0; k < (doc.Element("ModelAHP").Elements("指标权重").Count()); k++)
                 {
-                    AHPinName = doc.Element("ModelAHP").Elements("指标权重").ElementAt<XElement>(k).Attribute("name").Value.ToLower().Trim();
+                    AHPinName = doc.Element("ModelAHP").Elements("指标权重").ElementAt(k).Attribute("name").Value.ToLower().Trim();
                     if (AHPinName == SujoutName)
                     {
                         break;
                     }
                 }
 
-                if (k == doc.Element("ModelAHP").Elements("指标权重").Count<XElement>())
+                if (k == doc.Element("ModelAHP").Elements("指标权重").Count())
                 {
                     //没找到
                     strMessageArrayOne = strMessageArrayOne+"'"+SujoutName + "'、";
@@ -187,19 +187,19 @@ namespace daldenia
 
             string strMessageArrayTwo = "";
 
-            for (k = 0; k < (doc.Element("ModelAHP").Elements("指标权重").Count<XElement>()); k++)
+            for (k = 0; k < (doc.Element("ModelAHP").Elements("指标权重").Count()); k++)
             {
-                AHPinName = doc.Element("ModelAHP").Elements("指标权重").ElementAt<XElement>(k).Attribute("name").Value.ToLower().Trim();
-                for (i = 0; i < (doc2.Element("ModelSUJ").Elements("评价指标").Count<XElement>()); i++)
+                AHPinName = doc.Element("ModelAHP").Elements("指标权重").ElementAt(k).Attribute("name").Value.ToLower().Trim();
+                for (i = 0; i < (doc2.Element("ModelSUJ").Elements("评价指标").Count()); i++)
                 {
-                    SujoutName = doc2.Element("ModelSUJ").Elements("评价指标").ElementAt<XElement>(i).Attribute("name").Value.ToLower().Trim();
+                    SujoutName = doc2.Element("ModelSUJ").Elements("评价指标").ElementAt(i).Attribute("name").Value.ToLower().Trim();
                     if (SujoutName == AHPinName)
                     {
                         break;
                     }
                 }
 
-                if (i == doc2.Element("ModelSUJ").Elements("评价指标").Count<XElement>())
+                if (i == doc2.Element("ModelSUJ").Elements("评价指标").Count())
                 {
                     //没找到
                     strMessageArrayTwo = strMessageArrayTwo +"'"+ AHPinName + "'、";
@@ -293,11 +293,11 @@ namespace daldenia
                         //找到当前节点
                         XElement aNode = doc.Element("configuration").Element("productivity").Element("recordation").Descendants("record").Where(Xe => (string)Xe.Attribute("name") == this.comboBox4.Text).FirstOrDefault();
 
-                        for (int i = 0; i < aNode.Elements("group").Count<XElement>(); i++)
+                        for (int i = 0; i < aNode.Elements("group").Count(); i++)
                         {
                             ListViewItem listViewItem = new ListViewItem();
-                            listViewItem.Text = aNode.Elements("group").ElementAt<XElement>(i).Attribute("name").Value;
-                            listViewItem.SubItems.Add(aNode.Elements("group").ElementAt<XElement>(i).Attribute("minval").Value);
+                            listViewItem.Text = aNode.Elements("group").ElementAt(i).Attribute("name").Value;
+                            listViewItem.SubItems.Add(aNode.Elements("group").ElementAt(i).Attribute("minval").Value);
                             this.listView1.Items.Add(listViewItem);
 
                         }
@@ -321,7 +321,7 @@ namespace daldenia
             {
                 ListViewItem listViewItem = new ListViewItem();
                 listViewItem.Text = Convert.ToString(i+1);
-                listViewItem.SubItems.Add(string.Format("{0:F4}", 1f * ((float)intRowNum - (float)i - 1f) / (float)intRowNum));
+                listViewItem.SubItems.Add(string.Format("{0:F4}", (intRowNum - i - 1f) / intRowNum));
                 this.listView1.Items.Add(listViewItem);
             }
         }
@@ -471,9 +471,9 @@ namespace daldenia
                                 XElement aNode = doc.Element("configuration").Element("productivity").Element("recordation");
                                 if (aNode != null)
                                 {
-                                    for (int i = 0; i < (aNode.Elements("record").Count<XElement>()); i++)
+                                    for (int i = 0; i < (aNode.Elements("record").Count()); i++)
                                     {
-                                        this.comboBox4.Items.Add(aNode.Elements("record").ElementAt<XElement>(i).Attribute("name").Value);
+                                        this.comboBox4.Items.Add(aNode.Elements("record").ElementAt(i).Attribute("name").Value);
                                     }
                                 }
 
