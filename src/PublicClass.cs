@@ -46,9 +46,7 @@ namespace daldenia
         /// <returns></returns>
         public static string customCombine(string path1, string path2, string path3)
         {
-            string path4 = Path.Combine(Path.Combine(path1, path2), path3);
-
-            return path4;
+            return Path.Combine(Path.Combine(path1, path2), path3);
         }
 
         #endregion
@@ -209,7 +207,6 @@ namespace daldenia
         public static void CheckKeyPress(System.Windows.Forms.ComboBox TargetTextBox, System.Windows.Forms.KeyPressEventArgs e, bool Minus = false, int DecimalCount = 0)
         {
             bool handled = false;
-            handled = false;
             switch (e.KeyChar)
             {
                 case '-':
@@ -291,10 +288,8 @@ namespace daldenia
 
         public static string LoadINI(string Field, string Key, string FilePath)
         {
-            StringBuilder Sb = null;
-            int i = 0;
-            Sb = new StringBuilder(1024);
-            i = GetPrivateProfileString(Field, Key, "", Sb, 255, FilePath);
+            StringBuilder Sb = new StringBuilder(1024);
+            int i = GetPrivateProfileString(Field, Key, "", Sb, 255, FilePath);
             if (i > 0)
             {
                 return Sb.ToString().Trim();
@@ -382,7 +377,6 @@ namespace daldenia
                 return false;
             }
             OleDbConnection dbconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strMdbFile + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD");
-            intfield = 0;
             if (dbconn.State == ConnectionState.Closed)
             {
                 dbconn.Open();
@@ -398,7 +392,6 @@ namespace daldenia
             {
                 return false;
             }
-            intfield = 0;
             if (dbconn.State == ConnectionState.Closed)
             {
                 dbconn.Open();
